@@ -1,0 +1,77 @@
+// A stand-in for Unity's engine: the bodies, colliders, renderers, UI text and attributes that src/ uses.
+using System;
+
+namespace UnityEngine
+{
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float drag;
+        Vector2 force;
+
+        public void AddForce(Vector2 force)
+        {
+            this.force += force;
+        }
+
+        // Mass 1: the force becomes velocity, the drag slows it, the body moves by it.
+        internal void Step(float step)
+        {
+            velocity += force * step;
+            force = new Vector2(0, 0);
+            velocity *= 1 / (1 + drag * step);
+            transform.position += new Vector3(velocity.x, velocity.y, 0) * step;
+        }
+    }
+
+    public class Collider2D : Component
+    {
+    }
+
+    public class EdgeCollider2D : Collider2D
+    {
+        public Vector2[] points;
+        public int pointCount => points.Length;
+    }
+
+    public class Collision2D
+    {
+        public Collider2D collider;
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class LineRenderer : Renderer
+    {
+        // Nothing is drawn.
+        public void SetPosition(int index, Vector3 position)
+        {
+        }
+    }
+
+    public class ExecuteInEditMode : Attribute
+    {
+    }
+
+    public class RequireComponent : Attribute
+    {
+        public RequireComponent(params Type[] types)
+        {
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text;
+    }
+}
