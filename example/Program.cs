@@ -52,6 +52,7 @@ public static class Program
         Ball("Red3", BallColour.Colour.Red, 1, 0);
         Ball("Black", BallColour.Colour.Black, 0, -2);
         Ball("YellowBall", BallColour.Colour.Yellow, 0, 1);
+        Resources.Register("YellowBall", Ball("YellowBall", BallColour.Colour.Yellow, 0, 0));
         for (int i = 0; i < 4; i++)
             Body("Hole" + (i + 1), i % 2 == 0 ? 3.1f : -3.1f, i < 2 ? 3.1f : -3.1f).AddComponent<Hole>();
     }

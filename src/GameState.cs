@@ -60,6 +60,7 @@ public class GameState : MonoBehaviour
             }
 
             penalties += reds;
+            StartCoroutine("NewYellowBall");
         }
 
 

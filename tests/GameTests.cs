@@ -65,6 +65,15 @@ public class GameTests
     }
 
     [Fact]
+    public void PottedYellowComesBackAfterThreeQuartersOfASecond()
+    {
+        Assert.EndsWith("balls Black Red1 Red2 Red3", Run("hit YellowBall Hole1", "wait 0.7"));
+        Assert.EndsWith("balls Black Red1 Red2 Red3 YellowBall(Clone)", Run("wait 0.1"));
+        BallColour yellow = Object.FindObjectsOfType<BallColour>().Single(b => b.colour == BallColour.Colour.Yellow);
+        Assert.InRange(yellow.transform.position.sqrMagnitude, 1.5f * 1.5f, 3.5f * 3.5f);
+    }
+
+    [Fact]
     public void PottedCueBallCostsTwoAndComesBackAtItsSpot()
     {
         Assert.Contains("penalties 2 | score 2 | label - | arrow off | cue off", Run("hit Hole1 Cue"));
