@@ -49,7 +49,7 @@ namespace UnityEngine
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
-            float rad = q.degrees * Mathf.Deg2Rad, cos = Mathf.Cos(rad), sin = Mathf.Sin(rad);
+            float rad = q.degrees * Mathf.PI / 180, cos = Mathf.Cos(rad), sin = Mathf.Sin(rad);
             return new Vector3(v.x * cos - v.y * sin, v.x * sin + v.y * cos, v.z);
         }
     }
@@ -58,7 +58,6 @@ namespace UnityEngine
     {
         public const float PI = (float)System.Math.PI;
         public const float Rad2Deg = 180 / PI;
-        public const float Deg2Rad = PI / 180;
 
         public static float Sin(float f) => (float)System.Math.Sin(f);
         public static float Cos(float f) => (float)System.Math.Cos(f);
