@@ -118,7 +118,8 @@ public class Cue : MonoBehaviour
                 Vector2 d = new Vector2(direction.x, direction.y);
                 // Force grows with drag length, so longer drags hit harder.
                 d *= force;
-                rb.AddForce(d);
+                // One physics step of that force, given at once so that the next frame sees the ball move.
+                rb.velocity += d * (Time.fixedDeltaTime / rb.mass);
                 rollingState = RollingState.Rolling;
                 game.ShotShotted();
             }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -43,7 +44,10 @@ public class GameTests
     [Fact]
     public void ShotThatTouchesNothingCostsOneWhenItRests()
     {
-        Assert.Contains("penalties 0", Shoot("wait 0.5"));
+        // A frame with no physics step after the release, as when frames outpace the physics.
+        Shoot();
+        typeof(Cue).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<Cue>(), null);
+        Assert.Contains("penalties 0", Run("wait 0.5"));
         Assert.Contains("shots 1 | penalties 1 | score 2 | label - | arrow off | cue (0.00, 1.00)", Run("wait 4.5"));
     }
 

@@ -7,18 +7,11 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float drag;
-        Vector2 force;
+        public float mass = 1;
 
-        public void AddForce(Vector2 force)
-        {
-            this.force += force;
-        }
-
-        // Mass 1: the force becomes velocity, the drag slows it, the body moves by it.
+        // The drag slows the body, which moves by its velocity.
         internal void Step(float step)
         {
-            velocity += force * step;
-            force = new Vector2(0, 0);
             velocity *= 1 / (1 + drag * step);
             transform.position += new Vector3(velocity.x, velocity.y, 0) * step;
         }

@@ -73,6 +73,11 @@ namespace UnityEngine
         }
     }
 
+    public static class Time
+    {
+        public static float fixedDeltaTime => Engine.Step;
+    }
+
     public static class Input
     {
         // Set by the host before each frame: where the mouse is and whether the button is held.
